@@ -424,9 +424,7 @@ public class Game : MonoBehaviour
 	}
 	public void SetCurrentSpeedGame()
 	{
-		// This uses _SpeedGame directly, so X2 gives timeScale 2 here but only 1.5 in
-		// UpdateSpeedGame.
-		Time.timeScale = _SpeedGame;
+		Time.timeScale = _SpeedGame == 2 ? 1.5f : _SpeedGame == 3 ? 2 : 1;
 		_textMeshSpeedGame.text = "X" + _SpeedGame; _textMeshSpeedGame.Commit();
 	}
 
@@ -670,10 +668,9 @@ public class Game : MonoBehaviour
 
 	public void UpdateTextCostPlayerCurrent()
 	{
-		// The text is not Committed here, so the shown price updates on the next Commit of this
-		// mesh.
 		_costPlayerCurrent = Define._CostPlayer + _CountPlayerCurrent * Define._CostIncreasePlayerTime;
 		_textMeshCostPlayer.text = "" + _costPlayerCurrent;
+		_textMeshCostPlayer.Commit ();
 	}
 
 	void _InitInt(ref _Int obj, int value = 0, string name = "")

@@ -29,7 +29,7 @@ public class MyAds : MonoBehaviour {
 	private GameObject selected;
 	private Collider2D[] hit = new Collider2D[1];
 
-	private string url = "https://cdn.example/myads/list.txt";
+	public string url = "https://cdn.example/myads/list.txt";
 
 	public static MyAds GetInstance() {
 		if( instance == null ) {

@@ -84,6 +84,7 @@ public class SaveGame : MonoBehaviour
 		if (!current.IsFirstPlayGame())
 		{
 			Game.instance._stepTuto = 100;
+			LoadCount();
 			LoadLevelSkill();
 			LoadMaxLevel();
 			LoadE();

@@ -110,7 +110,7 @@ public class TextDialog : MonoBehaviour {
 		this.textMesh.Commit();
 	}
 
-	public void _ShowMeesergerText(string text, Vector3 pos,int color, int typemove, float time)
+	public void _ShowMeesergerText(string text, Vector3 pos,int color, int typemove, float time = 1)
 	{
 		// The object is activated first, so OnEnable runs and its 0.2 and 0.5 second timers are
 		// set before SetUp.
