@@ -24,15 +24,7 @@ namespace UnityEngine
 
 	public class Texture2D : Object
 	{
-		public int width;
-		public int height;
 		internal byte[] data;
-
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	public class Sprite : Object
@@ -58,17 +50,9 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool mute;
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 			Record(clip);
-		}
-
-		public void Stop()
-		{
-			isPlaying = false;
 		}
 
 		public void PlayOneShot(AudioClip one)
@@ -146,7 +130,7 @@ namespace UnityEngine
 				clipTime = 0;
 		}
 
-		public int GetInteger(string name)
+		int GetInteger(string name)
 		{
 			int value;
 			parameters.TryGetValue(name, out value);

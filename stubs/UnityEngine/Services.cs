@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Debug
@@ -83,7 +82,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				Texture2D t = new Texture2D(72, 72);
+				Texture2D t = new Texture2D();
 				t.data = bytes;
 				return t;
 			}
