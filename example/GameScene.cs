@@ -179,8 +179,8 @@ public static class GameScene
 	{
 		GameObject pause = Make("PauseGame", null, 0, 0, 1);
 		pause.AddComponent<StatePauGame>().SoundOnOFF = Sprites("SoundOn", "SoundOff");
-		Text("Text", Button("IconMusic", pause.transform, -2, 1.5f).transform, 0, -0.7f);
-		Text("Text", Button("IconSfx", pause.transform, 2, 1.5f).transform, 0, -0.7f);
+		Text("Text", Button("IconMusic", pause.transform, -2, 1.5f).transform, 0, -0.7f, "Music : On");
+		Text("Text", Button("IconSfx", pause.transform, 2, 1.5f).transform, 0, -0.7f, "Sfx    : On");
 		Button("Rating", pause.transform, -3, -0.5f);
 		Button("Leader", pause.transform, 0, -0.5f);
 		Button("Exit", pause.transform, 3, -0.5f);
@@ -327,11 +327,14 @@ public static class GameScene
 		return go;
 	}
 
-	static tk2dTextMesh Text(string name, Transform parent, float x, float y)
+	static tk2dTextMesh Text(string name, Transform parent, float x, float y, string text = null)
 	{
 		GameObject go = Make(name, parent, x, y);
 		go.AddComponent<MeshRenderer>();
-		return go.AddComponent<tk2dTextMesh>();
+		tk2dTextMesh mesh = go.AddComponent<tk2dTextMesh>();
+		mesh.text = text;
+		mesh.Commit();
+		return mesh;
 	}
 
 	static Sprite[] Sprites(params string[] names)

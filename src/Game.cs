@@ -125,6 +125,7 @@ public class Game : MonoBehaviour
 		// Counts InitGame calls since this component loaded; it only goes into the analytics
 		// label.
 		session++;
+		_currentLevel = StateSelectLevel.instance._Level;
 		AllGame.current.googleAnalytics.LogEvent ("---CurentLevel", "MaxLevel:" + Game.instance._MaxLevel.Get(), "Level:" + Game.instance._currentLevel + "  Session=" + session,1);
 
 
@@ -141,7 +142,6 @@ public class Game : MonoBehaviour
 		UpdateTextCostPlayerCurrent();
 		_currentWave = 0;
 		_currentTimeCreateEnemy = 0;
-		_currentLevel = StateSelectLevel.instance._Level;
 		_IconLinh.SetActive(true);
 
 		Sound.Instance.PlaySoundBG(0);

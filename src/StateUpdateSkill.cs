@@ -77,6 +77,7 @@ public class StateUpdateSkill : MonoBehaviour {
 			Game.instance.SetTemplateNormalSpeedGame ();
 			this.gameObject.SetActive (true);
 			this.transform.position = new Vector3 ( Camera.main.transform.position.x,Camera.main.transform.position.y,1);
+			changeIconSkillWhenChangePlayer ();
 		}
 	}
 

@@ -74,7 +74,6 @@ public class StateWinLose : MonoBehaviour
 		}
 
 		if (Input.GetMouseButtonUp (0) && this._isOk == true) {
-			GooglePlay.PostScore (Game.instance._MaxLevel.Get ());
 			this._isOk = false;
 			_currentTime = 0;
 			// Only winning the highest unlocked level unlocks the next one.
@@ -87,6 +86,7 @@ public class StateWinLose : MonoBehaviour
 					"Level:" + Game.instance._currentLevel,
 					1);
 			}
+			GooglePlay.PostScore (Game.instance._MaxLevel.Get ());
 			bool showRate = false;
 			if (this._isWin) {
 				if (Rate._isRating == false) {

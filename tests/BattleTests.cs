@@ -132,7 +132,7 @@ public class BattleTests
 		Assert.Equal(4, PlayerPrefs.GetInt("M1"));
 		Assert.True(Play.Logged("ShowInterstitial Adsmod"));
 		Play.Do("tap Leaderboard");
-		Assert.True(Play.Logged("leaderboard " + DataGame.LeaderboardID + ": best 3"));
+		Assert.True(Play.Logged("leaderboard " + DataGame.LeaderboardID + ": best 4"));
 		Play.Do("tap 4");
 		Assert.Equal(MainGame._STATE_GAMEPLAY, State);
 	}

@@ -121,6 +121,7 @@ public class FieldTests
 		Play.Level(0);
 		Play.Do("tap IconPause");
 		Assert.Equal(MainGame._STATE_PAUSEGAME, State);
+		Assert.Equal("Sfx    : On", GameObject.Find("IconSfx").transform.GetChild(0).GetComponent<tk2dTextMesh>().shownText);
 		Play.Do("tap IconMusic", "tap IconSfx");
 		Assert.Equal("Music : Off", GameObject.Find("IconMusic").transform.GetChild(0).GetComponent<tk2dTextMesh>().shownText);
 		Assert.True(Sound.Instance._Music.mute && Sound.Instance._Sfx.mute);

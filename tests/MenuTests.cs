@@ -33,7 +33,9 @@ public class MenuTests
 		Play.Level(0, energy: 1000);
 		Game._levelSkill[0].Set(3);
 		int cost = Define.PlayerSkill[0][3][Define._Cost];
-		Play.Do("tap IconUpdateSkill", "tap BGCoin");
+		Play.Do("tap IconUpdateSkill");
+		Assert.EndsWith(": " + Define.PlayerSkill[0][3][0], Info("Att"));
+		Play.Do("tap BGCoin");
 		Assert.Equal(Define.PlayerSkill[0][3][Define._PerUpdate] + "% Update success!", Play.Shown("TextUpdatePercent"));
 		Assert.Equal("" + cost * Define._CostPer100Update, Play.Shown("TextCost100"));
 		Play.Do("tap BGUpdate100");

@@ -43,6 +43,7 @@ public class StartTests
 		Play.Do("tap 2");
 		Assert.Equal(MainGame._STATE_GAMEPLAY, State);
 		Assert.Equal(12, Game.instance._currentLevel);
+		Assert.True(Play.Logged("---CurentLevel / MaxLevel:12 / Level:12 "));
 	}
 
 	[Fact]
