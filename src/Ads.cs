@@ -67,6 +67,8 @@ public class Ads : MonoBehaviour
         // A fresh AdMob interstitial is built on every call. ShowInterstitial and ShowInt read
         // interstitial before anything else, so this must have run at least once.
         string adUnitId = DataGame.AdmobInerstitialAndorid;
+        if (this.interstitial != null)
+            this.interstitial.Destroy();
         this.interstitial = new InterstitialAd(adUnitId);
         // Called when an ad request has successfully loaded.
         this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;

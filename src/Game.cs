@@ -507,12 +507,13 @@ public class Game : MonoBehaviour
 			// Z is set to Y so that units lower on the screen draw in front.
 			_PlayerTemp.transform.position = new Vector3 (_PlayerTemp.transform.position.x, _PlayerTemp.transform.position.y, _PlayerTemp.transform.position.y);
 		} else if (_statePlayerTemp == 2 && Input.GetMouseButtonUp (0)) {
-			// Releasing outside the area keeps the ghost in state 2, so the next press can drag it
-			// again; there is no refund because nothing was charged yet.
+			// Releasing outside the area, or with too few coins for the price, keeps the ghost in
+			// state 2, so the next press can drag it again; there is no refund because nothing was
+			// charged yet.
 			if (Camera.main.ScreenToWorldPoint (Input.mousePosition).x < MAX_MAPX) {
 				if (Camera.main.ScreenToWorldPoint (Input.mousePosition).x >= MIN_MAPX) {
 					if (Camera.main.ScreenToWorldPoint (Input.mousePosition).y <= MAX_MAPY) {
-						if (Camera.main.ScreenToWorldPoint (Input.mousePosition).y >= MIN_MAPY) {
+						if (Camera.main.ScreenToWorldPoint (Input.mousePosition).y >= MIN_MAPY && _Coin.Get () >= Define._CostPlayer + _CountPlayerCurrent * Define._CostIncreasePlayerTime) {
 							if (_stepTuto == 3) {
 								TextDialog.instance._ShowMeesergerText ("Click here to Update Army to stronger! ",GetCameraPosition(2), TextNew._COLORGREEN_YE, TextNew._MOVE_BLIND, 100);
 								GameObject.Find ("IconUpdateSkill").GetComponent<SpriteRenderer> ().sortingOrder = 100;

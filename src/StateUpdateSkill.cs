@@ -242,7 +242,7 @@ public class StateUpdateSkill : MonoBehaviour {
 		// Read the cost before the level changes, so the player pays the current level's price.
 		int php = Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._Cost];		
 		//Update Success
-		if (Random.Range (0, 100) <= Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._PerUpdate]) {
+		if (Random.Range (0, 100) < Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._PerUpdate]) {
 			Game._levelSkill[_CurrentStyleUpdate].Add(1);
 
 			//Analytics

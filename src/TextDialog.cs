@@ -112,8 +112,9 @@ public class TextDialog : MonoBehaviour {
 
 	public void _ShowMeesergerText(string text, Vector3 pos,int color, int typemove, float time = 1)
 	{
-		// The object is activated first, so OnEnable runs and its 0.2 and 0.5 second timers are
-		// set before SetUp.
+		// The object is deactivated and activated first, so a shown message's pending calls are
+		// cancelled, OnEnable runs and its 0.2 and 0.5 second timers are set before SetUp.
+		base.gameObject.SetActive (false);
 		base.gameObject.SetActive (true);
 		_bonus.SetUp(pos, text, color,typemove, time);
 	}

@@ -15,6 +15,11 @@ public class _Int : MonoBehaviour
 		myInt = 0;
 		myIntEx = rad;
 	}
+	// A value set in the Inspector is loaded into myInt after the constructor, so the copy is
+	// made again from it.
+	void Awake() {
+		myIntEx = myInt + rad;
+	}
 	public _Int(int c)
 	{
 		myInt = c;

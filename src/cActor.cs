@@ -492,7 +492,7 @@ public class cActor : MonoBehaviour {
 			_Maxblood=_blood;
 			_armor=GetInforPlayer(style,level,cActor._PLAYER_ARMOR);
 			_speed=0;
-			_speedMax=1;
+			_speedMax=_speed;
 			_type=style;
 			UpdateBarBlood();
 			LoadAniPlayer(style);

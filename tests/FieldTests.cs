@@ -95,6 +95,11 @@ public class FieldTests
 		Game._Coin.Set(price);
 		Play.Do("tap 3", "drag -5 -0.44 1 0");
 		Assert.Equal(0, Game._Coin.Get());
+		price += Define._CostIncreasePlayerTime;
+		Game._Coin.Set(price);
+		Play.Do("tap 0", "tap IconBuyDan", "drag -5 -0.44 1 0");
+		Assert.Equal(4, AllGame.current._listPlayer.Count);
+		Assert.Equal(price - Define._CostWorker, Game._Coin.Get());
 	}
 
 	[Fact]
