@@ -24,21 +24,21 @@ public class EffectObject : MonoBehaviour
 
     public void EffectZoom(GameObject g)
     {
-        EffectZoom1(g);
+        EffectZoomStart(g);
     }
 
-    private void EffectZoom1(GameObject g)
+    private void EffectZoomStart(GameObject g)
     {
         float scale = g.transform.localScale.x;
-        StartCoroutine(EffectZoom2(g, scale / 4, scale));
+        StartCoroutine(EffectZoomGrow(g, scale / 4, scale));
     }
 
     /// <summary>
     /// Grows from a quarter of the start x scale in 0.1 steps until it reaches at least 1.125 times
-    /// that scale, then EffectZoom3 shrinks it back. For origin 1 it rises from 0.25 to 1.15, steps
-    /// down by 0.05 and snaps to exactly 1. Only x is read; y follows it and z becomes 1.
+    /// that scale, then EffectZoomShrink shrinks it back. For origin 1 it rises from 0.25 to 1.15,
+    /// steps down by 0.05 and snaps to exactly 1. Only x is read; y follows it and z becomes 1.
     /// </summary>
-    IEnumerator EffectZoom2(GameObject g, float scale, float origin)
+    IEnumerator EffectZoomGrow(GameObject g, float scale, float origin)
     {
         if (scale < origin + origin / 8)
         {
@@ -46,22 +46,22 @@ public class EffectObject : MonoBehaviour
             g.transform.localScale = new Vector3(scale, scale, 1);
             // Each wait is a fraction of the last frame time, so each step takes about one frame.
             yield return new WaitForSeconds(0.9f * Time.deltaTime);
-            StartCoroutine(EffectZoom2(g, scale, origin));
+            StartCoroutine(EffectZoomGrow(g, scale, origin));
         }
         else
         {
-            StartCoroutine(EffectZoom3(g, scale, origin));
+            StartCoroutine(EffectZoomShrink(g, scale, origin));
         }
     }
 
-    IEnumerator EffectZoom3(GameObject g, float scale, float origin)
+    IEnumerator EffectZoomShrink(GameObject g, float scale, float origin)
     {
         if (scale > origin)
         {
             scale -= 0.05f;
             g.transform.localScale = new Vector3(scale, scale, 1);
             yield return new WaitForSeconds(0.2f * Time.deltaTime);
-            StartCoroutine(EffectZoom3(g, scale, origin));
+            StartCoroutine(EffectZoomShrink(g, scale, origin));
         }
         else
         {
