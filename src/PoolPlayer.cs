@@ -26,7 +26,7 @@ public class PoolPlayer : MonoBehaviour {
 			// PoolCount is never assigned, so it stays 0 and no instances are made ahead of time;
 			// every object is created on demand in GetPoolObject.
 			for (int i = 0; i < PoolCount; i++) {
-				GameObject g = (GameObject)Instantiate (Pool [j]);
+				GameObject g = Instantiate (Pool [j]);
 				g.transform.position = new Vector3 (-100, 0, 0);
 				g.name = g.name.Replace ("(Clone)", "");
 				g.SetActive (false);
@@ -44,7 +44,7 @@ public class PoolPlayer : MonoBehaviour {
 		if (Willgrow) { //het thg` trong pool thi tao them cho sd
 			// New instances come back inactive and off-list until the caller activates them, so
 			// the caller must call SetActive(true) or the next request returns the same object.
-			GameObject g =(GameObject)Instantiate(Pool[index]);
+			GameObject g = Instantiate(Pool[index]);
 			g.name = g.name.Replace ("(Clone)", "");
 			_poolPlayer [index].Add(g);
 			g.SetActive(false);

@@ -32,7 +32,7 @@ public class PoolSkill : MonoBehaviour
 			_poolPlayer[i] = new List<GameObject>();
 			for (int j = 0; j < PoolCount; j++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(Pool[i]);
+				GameObject gameObject = Instantiate(Pool[i]);
 				gameObject.transform.position = new Vector3(-100f, 0f, 0f);
 				gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
 				gameObject.SetActive(false);
@@ -56,7 +56,7 @@ public class PoolSkill : MonoBehaviour
 		}
 		if (Willgrow)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(Pool[index]);
+			GameObject gameObject = Instantiate(Pool[index]);
 			gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
 			_poolPlayer[index].Add(gameObject);
 			gameObject.SetActive(false);

@@ -92,7 +92,7 @@ public class SaveGame : MonoBehaviour
 			Game.instance.UpdateTextDiamond();
 			Game.instance.UpdateTextE();
 			TextDialog.instance.gameObject.transform.GetChild(0).transform.localScale = new Vector3(4f, 1f, 1f);
-			UnityEngine.Object.Destroy(Game.instance._Tay);
+			Destroy(Game.instance._Tay);
 		}
 		else
 		{
@@ -129,8 +129,7 @@ public class SaveGame : MonoBehaviour
 
 	public int LoadItemInt(string db)
 	{
-		int @int = PlayerPrefs.GetInt(db);
-		return @int;
+		return PlayerPrefs.GetInt(db);
 	}
 
 	public void SaveCount()
@@ -151,16 +150,14 @@ public class SaveGame : MonoBehaviour
 	public void Savedata(_Int data, string name)
 	{
 		PlayerPrefs.SetInt(name, data.Get());
-		string key = name + "Ex";
-		PlayerPrefs.SetInt(key, data.GetNativeEx());
+		PlayerPrefs.SetInt(name + "Ex", data.GetNativeEx());
 	}
 
 	public _Int Loaddata(string name)
 	{
 		int @int = PlayerPrefs.GetInt(name);
-		string key = name + "Ex";
-		int int2 = PlayerPrefs.GetInt(key);
-		_Int int3 = base.gameObject.AddComponent<_Int>();
+		int int2 = PlayerPrefs.GetInt(name + "Ex");
+		_Int int3 = gameObject.AddComponent<_Int>();
 		int3.Set(0);
 		// Accepted when the companion equals value + _Int.rad, when _count is 0, or when the value
 		// is 0 (a missing key reads as 0). Otherwise the result is -1 and _Int.Hack is raised.

@@ -131,7 +131,7 @@ public class Skill : MonoBehaviour
 			{
 				stateSkill = 1;
 				// Disabling the collider blocks further hits before Update hides the object.
-				base.gameObject.GetComponent<Collider2D>().enabled = false;
+				gameObject.GetComponent<Collider2D>().enabled = false;
 			}
 			cActorTarget = other.gameObject.GetComponent<cActor>();
 			int num = _damge;
@@ -141,7 +141,7 @@ public class Skill : MonoBehaviour
 			{
 				// Range's int bound is exclusive, so the chance is (L+6)/(150+L): 4% at level 0.
 				// The multiplier (L+4)/4+1 uses integer math: 2 at levels 0-3, 3 at levels 4-7.
-				if (UnityEngine.Random.Range(0, 150 + @int) <= @int + 5)
+				if (Random.Range(0, 150 + @int) <= @int + 5)
 				{
 					num = _damge * ((@int + 4) / 4 + 1);
 					TextNew._ShowMeesergerText("Critical X" + ((@int + 4) / 4 + 1), other.transform.position, TextNew._COLOR_RED_YE, TextNew._MOVE_UP, 1f);
@@ -155,7 +155,7 @@ public class Skill : MonoBehaviour
 			}
 			else if (_style == 1)
 			{
-				if (UnityEngine.Random.Range(0, 170 + @int) <= @int + 5)
+				if (Random.Range(0, 170 + @int) <= @int + 5)
 				{
 					// Adds (L+1) per full 100 of _blood. Blood 1000 at level 2 adds 30. Under 100
 					// blood adds nothing.
@@ -169,13 +169,13 @@ public class Skill : MonoBehaviour
 				}
 				if (_moveSkill == 2)
 				{
-					base.gameObject.GetComponent<Collider2D>().enabled = false;
+					gameObject.GetComponent<Collider2D>().enabled = false;
 				}
 			}
 			else if (_style == 2)
 			{
 				// Chance is (L+6)/(120+L). Bosses get 1s of the wind effect, others 2s.
-				if (UnityEngine.Random.Range(0, 120 + @int) <= @int + 5)
+				if (Random.Range(0, 120 + @int) <= @int + 5)
 				{
 					if (cActorTarget._isBoss)
 					{

@@ -44,7 +44,7 @@ public class StateUpdateSkill : MonoBehaviour {
 		instance = this;
 		// Subscribed in Awake, so the screen must be awake before the first InitState it is meant
 		// to catch.
-		MyEvent.GetInstance().InitState += new MyEvent.EventHandler2 (this.InitState);
+		MyEvent.GetInstance().InitState += InitState;
 
 		// Sprite layout is each style's skills in turn (style * _NumberSKillEachStyle + j), then
 		// one special sprite per style after all of them.

@@ -19,7 +19,7 @@ public class StateWinLose : MonoBehaviour
 	{
 		instance = this;
 		this._state = MainGame._STATE_WIN_LOSE;
-		MyEvent.GetInstance().InitState += new MyEvent.EventHandler2 (this.InitState);
+		MyEvent.GetInstance().InitState += InitState;
 	}
 	// Use this for initialization
 	void Start ()

@@ -28,12 +28,12 @@ public class TextDialog : MonoBehaviour {
 	void Awake()
 	{
 		instance = this;
-		this.textMesh = base.GetComponent<tk2dTextMesh>();
-		this._bonus = base.gameObject.GetComponent<TextDialog>();
+		this.textMesh = GetComponent<tk2dTextMesh>();
+		this._bonus = gameObject.GetComponent<TextDialog>();
 	}
 	
 	void Start(){
-		base.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 	}
 	
 	void Update()
@@ -50,14 +50,14 @@ public class TextDialog : MonoBehaviour {
 				// cycle restarts.
 				if (this.timeblind >= 1f && this.timeblind <= 1.3f)
 				{
-					base.GetComponent<MeshRenderer>().enabled = false;
+					GetComponent<MeshRenderer>().enabled = false;
 				}
 				else
 				{
 					if (timeblind >= 1.3f)
 					{
 						this.timeblind = 0f;
-						base.GetComponent<MeshRenderer>().enabled = true;
+						GetComponent<MeshRenderer>().enabled = true;
 					}
 				}
 			}
@@ -76,14 +76,14 @@ public class TextDialog : MonoBehaviour {
 	
 	public void SetUp(Vector3 pos, string s, int typecolor, int typemove = 0, float time = 1)
 	{
-		base.GetComponent<MeshRenderer>().enabled = true;
+		GetComponent<MeshRenderer>().enabled = true;
 		this.Typemove = typemove;
 		_Time = time;
 		// Destroy only hides the object, and a pending call is cancelled in OnDisable if the
 		// object is disabled first.
 		this.Invoke("Destroy", _Time);
 		this.timeblind = 0f;
-		base.GetComponent<MeshRenderer>().enabled = true;
+		GetComponent<MeshRenderer>().enabled = true;
 		this.transform.position = pos;
 		this.textMesh.text = s;
         // The typecolor values match the _COLOR constants; any other value leaves the previous
@@ -114,8 +114,8 @@ public class TextDialog : MonoBehaviour {
 	{
 		// The object is deactivated and activated first, so a shown message's pending calls are
 		// cancelled, OnEnable runs and its 0.2 and 0.5 second timers are set before SetUp.
-		base.gameObject.SetActive (false);
-		base.gameObject.SetActive (true);
+		gameObject.SetActive (false);
+		gameObject.SetActive (true);
 		_bonus.SetUp(pos, text, color,typemove, time);
 	}
 
@@ -137,7 +137,7 @@ public class TextDialog : MonoBehaviour {
     
 	public void Destroy()
 	{
-		base.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 	}
 	void OnDisable()
 	{
