@@ -32,11 +32,11 @@ public class PoolSkill : MonoBehaviour
 			_poolPlayer[i] = new List<GameObject>();
 			for (int j = 0; j < PoolCount; j++)
 			{
-				GameObject gameObject = Instantiate(Pool[i]);
-				gameObject.transform.position = new Vector3(-100f, 0f, 0f);
-				gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
-				gameObject.SetActive(false);
-				_poolPlayer[i].Add(gameObject);
+				GameObject g = Instantiate(Pool[i]);
+				g.transform.position = new Vector3(-100f, 0f, 0f);
+				g.name = g.name.Replace("(Clone)", string.Empty);
+				g.SetActive(false);
+				_poolPlayer[i].Add(g);
 			}
 		}
 	}
@@ -56,11 +56,11 @@ public class PoolSkill : MonoBehaviour
 		}
 		if (Willgrow)
 		{
-			GameObject gameObject = Instantiate(Pool[index]);
-			gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
-			_poolPlayer[index].Add(gameObject);
-			gameObject.SetActive(false);
-			return gameObject;
+			GameObject g = Instantiate(Pool[index]);
+			g.name = g.name.Replace("(Clone)", string.Empty);
+			_poolPlayer[index].Add(g);
+			g.SetActive(false);
+			return g;
 		}
 		return null;
 	}

@@ -155,21 +155,21 @@ public class SaveGame : MonoBehaviour
 
 	public _Int Loaddata(string name)
 	{
-		int @int = PlayerPrefs.GetInt(name);
-		int int2 = PlayerPrefs.GetInt(name + "Ex");
-		_Int int3 = gameObject.AddComponent<_Int>();
-		int3.Set(0);
+		int value = PlayerPrefs.GetInt(name);
+		int valueEx = PlayerPrefs.GetInt(name + "Ex");
+		_Int data = gameObject.AddComponent<_Int>();
+		data.Set(0);
 		// Accepted when the companion equals value + _Int.rad, when _count is 0, or when the value
 		// is 0 (a missing key reads as 0). Otherwise the result is -1 and _Int.Hack is raised.
-		if (@int == int2 - _Int.rad || _count == 0 || @int == 0)
+		if (value == valueEx - _Int.rad || _count == 0 || value == 0)
 		{
-			int3.Set(@int);
+			data.Set(value);
 		}
 		else
 		{
-			int3.Set(-1);
+			data.Set(-1);
 			_Int.Hack = true;
 		}
-		return int3;
+		return data;
 	}
 }

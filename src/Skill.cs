@@ -102,11 +102,11 @@ public class Skill : MonoBehaviour
 			targetDirection = (_positionTarget - transform.position).normalized;
 			if (_style != 2)
 			{
-				Vector3 vector = _positionTarget - transform.position;
+				Vector3 direction = _positionTarget - transform.position;
 				// Atan2 gives radians and 57.29578 converts them to degrees, so the sprite faces
 				// its path.
-				float z = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
-				transform.rotation = Quaternion.AngleAxis(z, Vector3.forward);
+				float angle = Mathf.Atan2(direction.y, direction.x) * 57.29578f;
+				transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 			}
 			else
 			{
@@ -134,17 +134,17 @@ public class Skill : MonoBehaviour
 				gameObject.GetComponent<Collider2D>().enabled = false;
 			}
 			cActorTarget = other.gameObject.GetComponent<cActor>();
-			int num = _damge;
-			int @int = Game._levelSkill[_style].Get();
+			int damage = _damge;
+			int levelSkill = Game._levelSkill[_style].Get();
 			_isBoss = cActorTarget._isBoss;
 			if (_style == 0)
 			{
 				// Range's int bound is exclusive, so the chance is (L+6)/(150+L): 4% at level 0.
 				// The multiplier (L+4)/4+1 uses integer math: 2 at levels 0-3, 3 at levels 4-7.
-				if (Random.Range(0, 150 + @int) <= @int + 5)
+				if (Random.Range(0, 150 + levelSkill) <= levelSkill + 5)
 				{
-					num = _damge * ((@int + 4) / 4 + 1);
-					TextNew._ShowMeesergerText("Critical X" + ((@int + 4) / 4 + 1), other.transform.position, TextNew._COLOR_RED_YE, TextNew._MOVE_UP, 1f);
+					damage = _damge * ((levelSkill + 4) / 4 + 1);
+					TextNew._ShowMeesergerText("Critical X" + ((levelSkill + 4) / 4 + 1), other.transform.position, TextNew._COLOR_RED_YE, TextNew._MOVE_UP, 1f);
 					SetEffectforSkill(other.transform.position, _style, 1);
 					cActorTarget._timeEffectFire = 1f;
 				}
@@ -155,12 +155,12 @@ public class Skill : MonoBehaviour
 			}
 			else if (_style == 1)
 			{
-				if (Random.Range(0, 170 + @int) <= @int + 5)
+				if (Random.Range(0, 170 + levelSkill) <= levelSkill + 5)
 				{
 					// Adds (L+1) per full 100 of _blood. Blood 1000 at level 2 adds 30. Under 100
 					// blood adds nothing.
-					num = _damge + cActorTarget._blood / 100 * (@int + 1);
-					TextNew._ShowMeesergerText("-" + (@int + 1) + "%HP", other.transform.position, TextNew._COLORGREEN_YE, TextNew._MOVE_UP, 1f);
+					damage = _damge + cActorTarget._blood / 100 * (levelSkill + 1);
+					TextNew._ShowMeesergerText("-" + (levelSkill + 1) + "%HP", other.transform.position, TextNew._COLORGREEN_YE, TextNew._MOVE_UP, 1f);
 					SetEffectforSkill(other.transform.position, _style, 1);
 				}
 				else
@@ -175,7 +175,7 @@ public class Skill : MonoBehaviour
 			else if (_style == 2)
 			{
 				// Chance is (L+6)/(120+L). Bosses get 1s of the wind effect, others 2s.
-				if (Random.Range(0, 120 + @int) <= @int + 5)
+				if (Random.Range(0, 120 + levelSkill) <= levelSkill + 5)
 				{
 					if (cActorTarget._isBoss)
 					{
@@ -205,40 +205,40 @@ public class Skill : MonoBehaviour
 				if (_style == (cActorTarget._type + Game.instance._NumberStyleSKill - 1) % Game.instance._NumberStyleSKill)
 				{
 					// At least 1, so the type rule always changes damage.
-					bonusdame = num * (_Lv + 1) * Define._Percent5Hanh / 100;
+					bonusdame = damage * (_Lv + 1) * Define._Percent5Hanh / 100;
 					if (bonusdame <= 0)
 					{
 						bonusdame = 1;
 					}
-					num += bonusdame;
+					damage += bonusdame;
 				}
 				else if (cActorTarget._type == (_style + Game.instance._NumberStyleSKill - 1) % Game.instance._NumberStyleSKill)
 				{
-					bonusdame = num * (_Lv + 1) * Define._Percent5Hanh / 100;
+					bonusdame = damage * (_Lv + 1) * Define._Percent5Hanh / 100;
 					if (bonusdame <= 0)
 					{
 						bonusdame = 1;
 					}
-					num -= bonusdame;
+					damage -= bonusdame;
 				}
 			}
 			// Every hit deals at least 1.
-			if (num <= 0)
+			if (damage <= 0)
 			{
-				num = 1;
+				damage = 1;
 			}
-			cActorTarget.DamgeBlood(num);
+			cActorTarget.DamgeBlood(damage);
 		}
 	}
 
-	public void SetEffectforSkill(Vector3 target, int _style1, int IndexAnimEffect)
+	public void SetEffectforSkill(Vector3 target, int style, int IndexAnimEffect)
 	{
-		if (Define.PlayerSkill[_style1][_Lv][Define._Efect] != -1)
+		if (Define.PlayerSkill[style][_Lv][Define._Efect] != -1)
 		{
 			GameObject poolObject = PoolPlayer.current.GetPoolObject(4);
-			Effect component = poolObject.GetComponent<Effect>();
-			component.transform.position = target;
-			component.LoadAni(_style1);
+			Effect effect = poolObject.GetComponent<Effect>();
+			effect.transform.position = target;
+			effect.LoadAni(style);
 			if (_isBoss)
 			{
 				poolObject.transform.localScale = new Vector3(2f, 2f, 1f);
@@ -248,10 +248,10 @@ public class Skill : MonoBehaviour
 				poolObject.transform.localScale = new Vector3(1f, 1f, 1f);
 			}
 			poolObject.SetActive(true);
-			component.LoadAniIndex(IndexAnimEffect);
-			if (_style1 == 0 && IndexAnimEffect == 1)
+			effect.LoadAniIndex(IndexAnimEffect);
+			if (style == 0 && IndexAnimEffect == 1)
 			{
-				component.SetOrderLayer(1);
+				effect.SetOrderLayer(1);
 			}
 		}
 	}

@@ -10,7 +10,7 @@ public class StateUpdateSkill : MonoBehaviour {
 
 	public int _CurrentStyleUpdate;
 
-	public Sprite[] fruitSprites;	//	array of fruit sprites
+	public Sprite[] skillSprites;	//	array of skill sprites
 
 	public GameObject IconSkill,InformationSkill,BGCoin,PopUpUpdate;
 	public tk2dTextMesh textMesh;
@@ -48,7 +48,7 @@ public class StateUpdateSkill : MonoBehaviour {
 
 		// Sprite layout is each style's skills in turn (style * _NumberSKillEachStyle + j), then
 		// one special sprite per style after all of them.
-		fruitSprites = Resources.LoadAll<Sprite>("Sprite/Menu/Fire");
+		skillSprites = Resources.LoadAll<Sprite>("Sprite/Menu/Fire");
 
 		InformationSkill = GameObject.Find ("InfomationSkill");
 		BGCoin = GameObject.Find ("BGCoin");
@@ -219,14 +219,14 @@ public class StateUpdateSkill : MonoBehaviour {
 		int j = 0;
 		foreach (Transform child in transform.GetChild(1)) {
 			// Example: style 2 with 3 skills per style uses sprites 6, 7 and 8.
-			child.gameObject.GetComponent<SpriteRenderer>().sprite = fruitSprites [this._CurrentStyleUpdate * Game.instance._NumberSKillEachStyle + j];
+			child.gameObject.GetComponent<SpriteRenderer>().sprite = skillSprites [this._CurrentStyleUpdate * Game.instance._NumberSKillEachStyle + j];
 
 			j ++;
 		}
 
 		// The special sprite comes after every style's skills. Example: 4 styles × 3 skills puts
 		// style 1 at index 13.
-		GameObject.Find ("Special").GetComponent<SpriteRenderer>().sprite = fruitSprites [Game.instance._NumberStyleSKill * Game.instance._NumberSKillEachStyle + this._CurrentStyleUpdate];
+		GameObject.Find ("Special").GetComponent<SpriteRenderer>().sprite = skillSprites [Game.instance._NumberStyleSKill * Game.instance._NumberSKillEachStyle + this._CurrentStyleUpdate];
 
 		UpdateInformationSkill ();
 	}
@@ -240,7 +240,7 @@ public class StateUpdateSkill : MonoBehaviour {
 	public void checkIncreaseLevelSkillXPer(){
 		ClosePopUp ();
 		// Read the cost before the level changes, so the player pays the current level's price.
-		int php = Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._Cost];		
+		int cost = Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._Cost];		
 		//Update Success
 		if (Random.Range (0, 100) < Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._PerUpdate]) {
 			Game._levelSkill[_CurrentStyleUpdate].Add(1);
@@ -269,16 +269,16 @@ public class StateUpdateSkill : MonoBehaviour {
 			Sound.Instance.PlaySoundFX (7);
 			TextNew._ShowMeesergerText("Update Fail!" ,BGCoin.transform.position, TextNew._COLORWHITE_BLACK, TextNew._MOVE_UP, 1);
 		}	
-		Game._E.Add (-1 * php);
+		Game._E.Add (-1 * cost);
 		Game.instance.UpdateTextE ();
 		SaveGame.current.SaveAll ();
 	}
 
 	//Update 100% chances
 	public void checkIncreaseLevelSkill100(){
-		int php = Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._Cost]*Define._CostPer100Update;		
+		int cost = Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._Cost]*Define._CostPer100Update;		
 		//Update Success
-		if (Game._E.Get () >= php) {
+		if (Game._E.Get () >= cost) {
 			ClosePopUp ();
 			Game._levelSkill[_CurrentStyleUpdate].Add(1);
 
@@ -297,7 +297,7 @@ public class StateUpdateSkill : MonoBehaviour {
 
 			Sound.Instance.PlaySoundFX (6);
 			TextNew._ShowMeesergerText("Level Up!" ,BGCoin.transform.position, TextNew._COLOR_RED_YE, TextNew._MOVE_UP, 1);		
-			Game._E.Add (-1 * php);
+			Game._E.Add (-1 * cost);
 			Game.instance.UpdateTextE ();
 			SaveGame.current.SaveAll ();
 		} else {
@@ -309,12 +309,12 @@ public class StateUpdateSkill : MonoBehaviour {
 
 	//Click Level 
 	public void checkIncreaseLevelSkill(){
-		int php = Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._Cost];		
+		int cost = Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._Cost];		
 
 		// Upgrading stops at the last row of this style's table. Costs and chances always come
 		// from row 0 (the first style's table), whatever hero is selected.
 		if (Game._levelSkill [_CurrentStyleUpdate].Get () < (Define.PlayerSkill[_CurrentStyleUpdate].Length-1)) {
-			if (Game._E.Get () >= php) {
+			if (Game._E.Get () >= cost) {
 				// A 100% row is applied at once. Any other row opens a popup offering the
 				// chance-based price or the guaranteed price.
 				if (Define.PlayerSkill[0][Game._levelSkill[_CurrentStyleUpdate].Get()][Define._PerUpdate] == 100) {
@@ -331,7 +331,7 @@ public class StateUpdateSkill : MonoBehaviour {
 
 					Sound.Instance.PlaySoundFX (6);
 					TextNew._ShowMeesergerText ("Level Up!", BGCoin.transform.position, TextNew._COLOR_RED_YE, TextNew._MOVE_UP, 1);		
-					Game._E.Add (-1 * php);
+					Game._E.Add (-1 * cost);
 					Game.instance.UpdateTextE ();
 					SaveGame.current.SaveAll ();
 				} else {
@@ -362,12 +362,12 @@ public class StateUpdateSkill : MonoBehaviour {
 
 		// The coin badge moves to the skill icon the next level unlocks, up to the last icon.
 		// Example: 5 levels per skill at level 7 gives (8)/5 = 1, which is the second icon.
-		int temp = ((levelUpdate + 1) / Game.instance._NumberLevelSKillEachStyle);
-		if (temp >= Game.instance._NumberSKillEachStyle) {
-			temp = Game.instance._NumberSKillEachStyle - 1;
+		int iconIndex = ((levelUpdate + 1) / Game.instance._NumberLevelSKillEachStyle);
+		if (iconIndex >= Game.instance._NumberSKillEachStyle) {
+			iconIndex = Game.instance._NumberSKillEachStyle - 1;
 		}
 
-		float IconPosx = IconSkill.transform.GetChild (temp).transform.position.x;
+		float IconPosx = IconSkill.transform.GetChild (iconIndex).transform.position.x;
 
 		BGCoin.transform.position = new Vector3 (IconPosx, BGCoin.transform.position.y, BGCoin.transform.position.z);
 
@@ -399,21 +399,21 @@ public class StateUpdateSkill : MonoBehaviour {
 					+ Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][0];
 					
 			} else if (InformationSkill.transform.GetChild (i).name == "Speed") {
-				int php =Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][1];
+				int speed =Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][1];
 				// A higher value means slower attacks: 30 or more is very slow, and under 5 shows
 				// the raw number.
-				if (php >= 30) {
+				if (speed >= 30) {
 					ms = "ATTSPEED  : " + "VERY SLOW";
-				} else if (php >= 20) {
+				} else if (speed >= 20) {
 					ms = "ATTSPEED  : " + "SLOW";
-				} else if (php >= 15) {
+				} else if (speed >= 15) {
 					ms = "ATTSPEED  : " + "NORMAL";
-				} else if (php >= 10) {
+				} else if (speed >= 10) {
 					ms = "ATTSPEED  : " + "FAST";
-				} else if (php >= 5) {
+				} else if (speed >= 5) {
 					ms = "ATTSPEED  : " + "VERY FAST";
 				} else {
-					ms = "ATTSPEED" + php;
+					ms = "ATTSPEED" + speed;
 				}
 				InformationSkill.transform.GetChild (i).GetChild (0).GetComponent <tk2dTextMesh>().text = ms;
 			} else if (InformationSkill.transform.GetChild (i).name == "Range") {
@@ -424,16 +424,16 @@ public class StateUpdateSkill : MonoBehaviour {
 				InformationSkill.transform.GetChild (i).GetChild (0).GetComponent <tk2dTextMesh>().text = ms;
 			} else if (InformationSkill.transform.GetChild (i).name == "Special") {
 				//Damge
-				int php = Game._levelSkill[_CurrentStyleUpdate].Get ();
+				int level = Game._levelSkill[_CurrentStyleUpdate].Get ();
 				// Example: level 3 on style 0 shows "8%" and x2 damage, since (3+4)/4+1 = 2.
 				if (this._CurrentStyleUpdate == 0) {
-					ms = "" + (php + 5) + "%\nx" + ((php+4)/4+1) + " damge";
+					ms = "" + (level + 5) + "%\nx" + ((level+4)/4+1) + " damge";
 				} else if (this._CurrentStyleUpdate == 1) {
-					ms = "" + (php + 5) + "%\n-" + (php+1) + "% blood enemy";
+					ms = "" + (level + 5) + "%\n-" + (level+1) + "% blood enemy";
 				} else if (this._CurrentStyleUpdate == 2) {
-					ms = "" + (php + 5) + "%\nStun enemy 1s";
+					ms = "" + (level + 5) + "%\nStun enemy 1s";
 				} else if (this._CurrentStyleUpdate == 3) {
-					ms = "Slow enemy in 4s\n+" + (php+1)*4 + "% armor all hero";
+					ms = "Slow enemy in 4s\n+" + (level+1)*4 + "% armor all hero";
 				}
 				InformationSkill.transform.GetChild (i).GetChild (0).GetComponent <tk2dTextMesh>().text = ms;
 			}

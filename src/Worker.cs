@@ -80,9 +80,9 @@ public class Worker : MonoBehaviour {
 		_haveGold=false;
 		_Speed=0.8f;
 		transform.position = new Vector3(-9.5f,-1,1);
-		foreach(Transform transform in transform)
+		foreach(Transform child in transform)
 		{
-			transform.gameObject.SetActive(true);
+			child.gameObject.SetActive(true);
 			// One invoke is queued per child, and each one hides every child after 1.5 seconds
 			// scaled by timeScale.
 			Invoke("DisableHighlight", 1.5f*Time.timeScale);
@@ -97,9 +97,9 @@ public class Worker : MonoBehaviour {
 	
 	void DisableHighlight()
 	{
-		foreach(Transform transform in transform)
+		foreach(Transform child in transform)
 		{
-			transform.gameObject.SetActive(false);
+			child.gameObject.SetActive(false);
 		}
 	}
 	

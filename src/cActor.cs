@@ -158,11 +158,11 @@ public class cActor : MonoBehaviour {
 				if(_isPlayer==-1)
 				{
 					// A defeated enemy drops pool object 2 carrying its energy value.
-					GameObject gameObject = PoolPlayer.current.GetPoolObject(2);
-					gameObject.transform.position = transform.position;
-					Missile missile = gameObject.GetComponent<Missile>();
+					GameObject goMissile = PoolPlayer.current.GetPoolObject(2);
+					goMissile.transform.position = transform.position;
+					Missile missile = goMissile.GetComponent<Missile>();
 					missile._e=_enegy;
-					gameObject.SetActive(true);
+					goMissile.SetActive(true);
 					Sound.Instance.PlaySoundFXLoop(4);
 				}
 				Destroy();
