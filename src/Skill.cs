@@ -103,9 +103,9 @@ public class Skill : MonoBehaviour
 			if (_style != 2)
 			{
 				Vector3 direction = _positionTarget - transform.position;
-				// Atan2 gives radians and 57.29578 converts them to degrees, so the sprite faces
-				// its path.
-				float angle = Mathf.Atan2(direction.y, direction.x) * 57.29578f;
+				// Atan2 gives radians and Mathf.Rad2Deg converts them to degrees, so the sprite
+				// faces its path.
+				float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 				transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 			}
 			else
@@ -129,7 +129,7 @@ public class Skill : MonoBehaviour
 		{
 			if (_moveSkill == _MOVE_AND_DESTROY)
 			{
-				stateSkill = 1;
+				stateSkill = _STATE_DESTROY;
 				// Disabling the collider blocks further hits before Update hides the object.
 				gameObject.GetComponent<Collider2D>().enabled = false;
 			}
@@ -273,7 +273,7 @@ public class Skill : MonoBehaviour
 	private void Destroy()
 	{
 		// Back to the move state so a reused object flies again.
-		stateSkill = 0;
+		stateSkill = _STATE_MOVE;
 		gameObject.SetActive(false);
 	}
 

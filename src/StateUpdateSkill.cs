@@ -396,10 +396,10 @@ public class StateUpdateSkill : MonoBehaviour {
 			if (InformationSkill.transform.GetChild (i).name == "Att") {
 				InformationSkill.transform.GetChild (i).GetChild (0).GetComponent <tk2dTextMesh>().text = "DAMGE          : " 
 
-					+ Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][0];
+					+ Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][cActor._PLAYER_DAME];
 					
 			} else if (InformationSkill.transform.GetChild (i).name == "Speed") {
-				int speed =Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][1];
+				int speed =Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][cActor._PLAYER_ATTSPEED];
 				// A higher value means slower attacks: 30 or more is very slow, and under 5 shows
 				// the raw number.
 				if (speed >= 30) {
@@ -417,10 +417,10 @@ public class StateUpdateSkill : MonoBehaviour {
 				}
 				InformationSkill.transform.GetChild (i).GetChild (0).GetComponent <tk2dTextMesh>().text = ms;
 			} else if (InformationSkill.transform.GetChild (i).name == "Range") {
-				ms = "RANGE          : " + Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][2];
+				ms = "RANGE          : " + Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][cActor._PLAYER_RANGEATT];
 				InformationSkill.transform.GetChild (i).GetChild (0).GetComponent <tk2dTextMesh>().text = ms;
 			} else if (InformationSkill.transform.GetChild (i).name == "Blood") {
-				ms = "BLOOD           : " + Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][3];
+				ms = "BLOOD           : " + Define.PlayerSkill[this._CurrentStyleUpdate][Game._levelSkill[_CurrentStyleUpdate].Get()][cActor._PLAYER_BLOOD];
 				InformationSkill.transform.GetChild (i).GetChild (0).GetComponent <tk2dTextMesh>().text = ms;
 			} else if (InformationSkill.transform.GetChild (i).name == "Special") {
 				//Damge

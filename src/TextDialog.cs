@@ -86,24 +86,23 @@ public class TextDialog : MonoBehaviour {
 		GetComponent<MeshRenderer>().enabled = true;
 		this.transform.position = pos;
 		this.textMesh.text = s;
-        // The typecolor values match the _COLOR constants; any other value leaves the previous
-        // colours in place.
-        if (typecolor == 0) {
+        // A typecolor other than the _COLOR constants leaves the previous colours in place.
+        if (typecolor == _COLOR_RED_YE) {
     		this.textMesh.color = Color.red;
 	    	this.textMesh.color2 = Color.yellow;
-        } else if (typecolor == 1) {
+        } else if (typecolor == _COLORGREEN_YE) {
         	this.textMesh.color = Color.green;
 	    	this.textMesh.color2 = Color.yellow;
-        } else if (typecolor == 2) {
+        } else if (typecolor == _COLORGREY_YE) {
         	this.textMesh.color = Color.grey;
 	    	this.textMesh.color2 = Color.yellow;
-        } else if (typecolor == 3) {
+        } else if (typecolor == _COLORBLUE_CYAN) {
         	this.textMesh.color = Color.blue;
 	    	this.textMesh.color2 = Color.cyan;
-        } else if (typecolor == 4) {
+        } else if (typecolor == _COLORWHITE_BLACK) {
         	this.textMesh.color = Color.white;
 	    	this.textMesh.color2 = Color.black;
-        } else if (typecolor == 5) {
+        } else if (typecolor == _COLORRED) {
         	this.textMesh.color = Color.red;
 	    	this.textMesh.color2 = Color.red;
         }

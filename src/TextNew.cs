@@ -7,8 +7,7 @@ using UnityEngine;
 public class TextNew : MonoBehaviour {
 
 	/// <summary>
-	/// These constants must match the branches in SetUp and Update. Colours 0 to 5 are checked by
-	/// literal value, not through the names.
+	/// These constants name the branches in SetUp and Update.
 	/// </summary>
 	public static int _COLOR_RED_YE = 0;
 	public static int _COLORGREEN_YE = 1;
@@ -65,22 +64,22 @@ public class TextNew : MonoBehaviour {
 		this._Time = time;
 		transform.position = pos;
 		textMesh.text = s;
-		if (typecolor == 0) {
+		if (typecolor == _COLOR_RED_YE) {
 			textMesh.color = Color.red;
 			textMesh.color2 = Color.yellow;
-		} else if (typecolor == 1) {
+		} else if (typecolor == _COLORGREEN_YE) {
 			textMesh.color = Color.green;
 			textMesh.color2 = Color.yellow;
-		} else if (typecolor == 2) {
+		} else if (typecolor == _COLORGREY_YE) {
 			textMesh.color = Color.grey;
 			textMesh.color2 = Color.yellow;
-		} else if (typecolor == 3) {
+		} else if (typecolor == _COLORBLUE_CYAN) {
 			textMesh.color = Color.blue;
 			textMesh.color2 = Color.cyan;
-		} else if (typecolor == 4) {
+		} else if (typecolor == _COLORWHITE_BLACK) {
 			textMesh.color = Color.white;
 			textMesh.color2 = Color.black;
-		} else if (typecolor == 5) {
+		} else if (typecolor == _COLORRED) {
 			textMesh.color = Color.red;
 			textMesh.color2 = Color.red;
 		}

@@ -332,7 +332,7 @@ public class cActor : MonoBehaviour {
 					else
 					{
 						skill._damge=_dame;
-						skill._moveSkill=1;
+						skill._moveSkill=Skill._MOVE_AND_MOVE;
 					}
 					goSkill.SetActive(true);
 					skill.InitSkill();
